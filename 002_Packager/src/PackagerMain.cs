@@ -99,8 +99,9 @@ namespace Packager
 
             if (res == DialogResult.OK) 
             {
-                // Remembers the chosen file's folder. Example: "C:\src\a.swf" gives "C:\src".
-                prevPath = fBrowser.FileName.Substring(0, fBrowser.FileName.LastIndexOf("\\"));
+                // Remembers the chosen file's folder, split on backslash or the platform's separator.
+                // Example: "C:\src\a.swf" gives "C:\src", and "/src/a.swf" gives "/src".
+                prevPath = fBrowser.FileName.Substring(0, fBrowser.FileName.LastIndexOfAny(new char[] {'\\', Path.DirectorySeparatorChar}));
                 // Relative paths elsewhere are resolved against the current directory, so it is
                 // put back on the package folder.
                 if(!String.IsNullOrEmpty(Package.relativePathDir))
@@ -113,14 +114,14 @@ namespace Packager
         }
 
         /// <summary>
-        /// Splits on backslash only. A path with no backslash comes back whole. Example:
-        /// "C:\icons\big.bmp" gives "big.bmp".
+        /// Splits on backslash or the platform's separator. A path with neither comes back whole.
+        /// Example: "C:\icons\big.bmp" and "/icons/big.bmp" give "big.bmp".
         /// </summary>
         public static string getNameFromPath(string path)
         {
             if(String.IsNullOrEmpty(path))
                 return null;
-            return path.Substring(path.LastIndexOf("\\") + 1);
+            return path.Substring(path.LastIndexOfAny(new char[] {'\\', Path.DirectorySeparatorChar}) + 1);
         }
 
         /// <summary>
@@ -524,6 +525,178 @@ namespace Packager
 
             manifest.WriteEndElement();
             manifest.Close();
+        }
+
+        /// <summary>
+        /// Writes the whole package to a project file (.xlp), every path as it was entered, then
+        /// makes the file's folder the base for relative paths.
+        /// </summary>
+        public void saveXLP(string filename)
+        {
+            XmlTextWriter project = new XmlTextWriter(filename, Encoding.UTF8);
+
+            project.Formatting = Formatting.Indented;
+            project.Indentation = 4;
+
+            project.WriteStartDocument();
+            project.WriteStartElement("xlp");
+            project.WriteElementString("guid", guid);
+            project.WriteElementString("name", name);
+            project.WriteElementString("publisher", publisher);
+            project.WriteElementString("website", website);
+            project.WriteElementString("publishDate", publish_date);
+            project.WriteElementString("version", version);
+            project.WriteElementString("description", description);
+            project.WriteElementString("licenseFile", licenseFile);
+
+            project.WriteStartElement("customCategories");
+            foreach (string category in customCategoryList)
+                project.WriteElementString("category", category);
+            project.WriteEndElement();
+
+            project.WriteStartElement("components");
+            foreach (Component comp in compList)
+            {
+                project.WriteStartElement("component");
+                project.WriteElementString("className", comp.class_name);
+                project.WriteElementString("displayName", comp.display_name);
+                project.WriteElementString("swf", comp.compSWFPath);
+                project.WriteElementString("category", comp.category);
+                project.WriteElementString("bigIcon", comp.largeIconPath);
+                project.WriteElementString("smallIcon", comp.smallIconPath);
+                project.WriteElementString("propSheetSwf", comp.psSWFPath);
+                project.WriteElementString("version", comp.version);
+                project.WriteEndElement();
+            }
+            project.WriteEndElement();
+
+            project.WriteStartElement("connections");
+            foreach (Connection conn in connList)
+            {
+                project.WriteStartElement("connection");
+                project.WriteElementString("className", conn.class_name);
+                project.WriteElementString("displayName", conn.display_name);
+                project.WriteElementString("swf", conn.connSWFPath);
+                project.WriteElementString("bigIcon", conn.largeIconPath);
+                project.WriteElementString("smallIcon", conn.smallIconPath);
+                project.WriteElementString("propSheetSwf", conn.psSWFPath);
+                project.WriteElementString("version", conn.version);
+                project.WriteEndElement();
+            }
+            project.WriteEndElement();
+
+            project.WriteStartElement("functions");
+            foreach (Function func in funcList)
+            {
+                project.WriteStartElement("function");
+                project.WriteElementString("displayName", func.display_name);
+                project.WriteElementString("swf", func.funcSWFPath);
+                project.WriteElementString("version", func.version);
+                project.WriteEndElement();
+            }
+            project.WriteEndElement();
+
+            project.WriteEndElement();
+            project.Close();
+
+            setProjectFile(filename);
+        }
+
+        /// <summary>
+        /// Reads a project file written by saveXLP. The custom categories replace the current ones
+        /// and are merged into categoryList, so a component with a custom category still edits.
+        /// </summary>
+        public static Package openXLP(string filename)
+        {
+            XmlDocument project = new XmlDocument();
+            project.XmlResolver = null;
+            project.Load(filename);
+            XmlNode root = project.DocumentElement;
+
+            Package package = new Package();
+            package.guid = readText(root, "guid");
+            package.name = readText(root, "name");
+            package.publisher = readText(root, "publisher");
+            package.website = readText(root, "website");
+            package.publish_date = readText(root, "publishDate");
+            package.version = readText(root, "version");
+            package.description = readText(root, "description");
+            package.licenseFile = readText(root, "licenseFile");
+
+            customCategoryList = new ArrayList();
+            categoryList = new ArrayList(CATEGORYLIST);
+            foreach (XmlNode node in root.SelectNodes("customCategories/category"))
+            {
+                string category = Util.convert(node.InnerXml);
+                customCategoryList.Add(category);
+                if (!categoryList.Contains(category))
+                    categoryList.Add(category);
+            }
+
+            foreach (XmlNode node in root.SelectNodes("components/component"))
+            {
+                Component comp = new Component();
+                comp.class_name = readText(node, "className");
+                comp.display_name = readText(node, "displayName");
+                comp.compSWFPath = readText(node, "swf");
+                comp.category = readText(node, "category");
+                comp.largeIconPath = readText(node, "bigIcon");
+                comp.smallIconPath = readText(node, "smallIcon");
+                comp.psSWFPath = readText(node, "propSheetSwf");
+                comp.version = readText(node, "version");
+                comp.compSWFName = Util.getNameFromPath(comp.compSWFPath);
+                comp.largeIconName = Util.getNameFromPath(comp.largeIconPath);
+                comp.smallIconName = Util.getNameFromPath(comp.smallIconPath);
+                comp.psSWFName = Util.getNameFromPath(comp.psSWFPath);
+                package.compList.Add(comp);
+            }
+
+            foreach (XmlNode node in root.SelectNodes("connections/connection"))
+            {
+                Connection conn = new Connection();
+                conn.class_name = readText(node, "className");
+                conn.display_name = readText(node, "displayName");
+                conn.connSWFPath = readText(node, "swf");
+                conn.largeIconPath = readText(node, "bigIcon");
+                conn.smallIconPath = readText(node, "smallIcon");
+                conn.psSWFPath = readText(node, "propSheetSwf");
+                conn.version = readText(node, "version");
+                conn.connSWFName = Util.getNameFromPath(conn.connSWFPath);
+                conn.largeIconName = Util.getNameFromPath(conn.largeIconPath);
+                conn.smallIconName = Util.getNameFromPath(conn.smallIconPath);
+                conn.psSWFName = Util.getNameFromPath(conn.psSWFPath);
+                package.connList.Add(conn);
+            }
+
+            foreach (XmlNode node in root.SelectNodes("functions/function"))
+            {
+                Function func = new Function();
+                func.display_name = readText(node, "displayName");
+                func.funcSWFPath = readText(node, "swf");
+                func.version = readText(node, "version");
+                func.funcSWFName = Util.getNameFromPath(func.funcSWFPath);
+                package.funcList.Add(func);
+            }
+
+            package.setProjectFile(filename);
+            return package;
+        }
+
+        // The text of a child element, with the entities that XmlTextWriter wrote decoded.
+        private static string readText(XmlNode node, string name)
+        {
+            XmlNode child = node.SelectSingleNode(name);
+            return child == null ? null : Util.convert(child.InnerXml);
+        }
+
+        // After a save or an open, the title shows the file's name and relative paths resolve
+        // against its folder.
+        private void setProjectFile(string filename)
+        {
+            xlpFilename = Path.GetFileName(filename);
+            relativePathDir = Path.GetDirectoryName(Path.GetFullPath(filename));
+            stateChanged = false;
+            Environment.CurrentDirectory = relativePathDir;
         }
 
         /// <summary>
