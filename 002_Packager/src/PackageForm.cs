@@ -230,11 +230,13 @@ namespace Packager
             this.Controls.Add(list);
             Button[] buttons = { add, edit, remove };
             string[] captions = { "Add", "Edit", "Remove" };
+            string item = name.Substring(0, name.Length - "ListBox".Length);
             EventHandler[] clicks = { addClick, editClick, removeClick };
             for (int i = 0; i < 3; i++)
             {
                 buttons[i].Location = new System.Drawing.Point(x + i * 68, 526);
                 buttons[i].Size = new System.Drawing.Size(60, 23);
+                buttons[i].Name = captions[i].ToLower() + Char.ToUpper(item[0]) + item.Substring(1) + "Button";
                 buttons[i].Text = captions[i];
                 buttons[i].UseVisualStyleBackColor = true;
                 buttons[i].Click += clicks[i];

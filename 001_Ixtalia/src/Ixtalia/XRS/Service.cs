@@ -226,12 +226,12 @@ namespace Ixtalia.XRS
 		public XmlDocument GetReportParams(string ReportGUID)
 		{
 			XmlDocument retVal;
-			string _ReportPath = GetReportPath(ReportGUID);
 			
 			Microsoft.ReportingServices.CatalogManager cm = new Microsoft.ReportingServices.CatalogManager();
 
 			try
 			{
+				string _ReportPath = GetReportPath(ReportGUID);
 				cm.Credentials = ValidateCredentials();
 				cm.Connect(ConfigurationSettings.AppSettings["ReportingServicesUrl"].ToString());
 
