@@ -5,6 +5,9 @@
  * archive, mode 1 reads one.
  */
 #include <stdio.h>
+#include <string.h>
+#include <time.h>
+#include <sys/stat.h>
 #include <minizip/zip.h>
 #include <minizip/unzip.h>
 
@@ -22,12 +25,15 @@ int OpenArchive(const char *filename, int mode)
 	return reader != NULL;
 }
 
-/* Adds the file's bytes, deflated, under nameInArchive. */
+/* Adds the file's bytes, deflated, under nameInArchive, dated with the file's time. */
 int AddFile(const char *filename, const char *nameInArchive)
 {
 	char buffer[8192];
 	size_t count;
 	int ok;
+	struct stat status;
+	struct tm *local;
+	zip_fileinfo info;
 	FILE *file = fopen(filename, "rb");
 
 	if (file == NULL || writer == NULL) {
@@ -35,7 +41,16 @@ int AddFile(const char *filename, const char *nameInArchive)
 			fclose(file);
 		return 0;
 	}
-	ok = zipOpenNewFileInZip(writer, nameInArchive, NULL, NULL, 0, NULL, 0, NULL,
+	memset(&info, 0, sizeof info);
+	if (stat(filename, &status) == 0 && (local = localtime(&status.st_mtime)) != NULL) {
+		info.tmz_date.tm_sec = local->tm_sec;
+		info.tmz_date.tm_min = local->tm_min;
+		info.tmz_date.tm_hour = local->tm_hour;
+		info.tmz_date.tm_mday = local->tm_mday;
+		info.tmz_date.tm_mon = local->tm_mon;
+		info.tmz_date.tm_year = local->tm_year + 1900;
+	}
+	ok = zipOpenNewFileInZip(writer, nameInArchive, &info, NULL, 0, NULL, 0, NULL,
 		Z_DEFLATED, Z_DEFAULT_COMPRESSION) == ZIP_OK;
 	while (ok && (count = fread(buffer, 1, sizeof buffer, file)) > 0)
 		ok = zipWriteInFileInZip(writer, buffer, (unsigned) count) == ZIP_OK;
