@@ -52,7 +52,7 @@ namespace ReportServerStandIn
 		public Property[] GetProperties(string Item, Property[] Properties)
 		{
 			bool byGuid = ItemNamespaceHeaderValue != null && ItemNamespaceHeaderValue.ItemNamespace == ItemNamespaceEnum.GUIDBased;
-			XmlElement e = Find("/catalog/*", byGuid ? "id" : "path", Item);
+			XmlElement e = Find(Catalog(), "/catalog/*", byGuid ? "id" : "path", Item);
 			Property[] values = new Property[Properties.Length];
 			for (int i = 0; i < values.Length; i++)
 			{
@@ -69,7 +69,7 @@ namespace ReportServerStandIn
 		public ReportHistorySnapshot[] ListReportHistory(string Report)
 		{
 			List<ReportHistorySnapshot> history = new List<ReportHistorySnapshot>();
-			foreach (XmlElement e in Find("/catalog/report", "path", Report).SelectNodes("snapshot"))
+			foreach (XmlElement e in Find(Catalog(), "/catalog/report", "path", Report).SelectNodes("snapshot"))
 			{
 				ReportHistorySnapshot snapshot = new ReportHistorySnapshot();
 				snapshot.HistoryID = e.GetAttribute("id");
@@ -87,7 +87,7 @@ namespace ReportServerStandIn
 		public ReportParameter[] GetReportParameters(string Report, string HistoryID, bool ForRendering, ParameterValue[] Values, DataSourceCredentials[] Credentials)
 		{
 			List<ReportParameter> parameters = new List<ReportParameter>();
-			foreach (XmlElement e in Find("/catalog/report", "path", Report).SelectNodes("parameter"))
+			foreach (XmlElement e in Find(Catalog(), "/catalog/report", "path", Report).SelectNodes("parameter"))
 			{
 				ReportParameter p = new ReportParameter();
 				p.Name = e.GetAttribute("name");
@@ -124,8 +124,8 @@ namespace ReportServerStandIn
 		{
 			if (Format != "XML")
 				throw new SoapException("The rendering extension '" + Format + "' is not available.", SoapException.ClientFaultCode);
-			XmlElement report = Find("/catalog/report", "path", Report);
-			XmlNode data = String.IsNullOrEmpty(HistoryID) ? report.SelectSingleNode("data") : Find("/catalog/report[@path=$p]/snapshot".Replace("$p", Quote(Report)), "id", HistoryID);
+			XmlElement report = Find(Catalog(), "/catalog/report", "path", Report);
+			XmlNode data = String.IsNullOrEmpty(HistoryID) ? report.SelectSingleNode("data") : Find(report, "snapshot", "id", HistoryID);
 			data = data.CloneNode(true);
 			foreach (ParameterValue p in Parameters ?? new ParameterValue[0])
 			{
@@ -162,10 +162,11 @@ namespace ReportServerStandIn
 			return catalog;
 		}
 
-		// The element under xpath whose attribute has the value; a SOAP fault when there is none.
-		XmlElement Find(string xpath, string attribute, string value)
+		// The element at xpath from node whose attribute has the value; a SOAP fault when there is
+		// none.
+		static XmlElement Find(XmlNode node, string xpath, string attribute, string value)
 		{
-			XmlElement e = (XmlElement)Catalog().SelectSingleNode(xpath + "[@" + attribute + "=" + Quote(value) + "]");
+			XmlElement e = (XmlElement)node.SelectSingleNode(xpath + "[@" + attribute + "=" + Quote(value) + "]");
 			if (e == null)
 				throw new SoapException("The item '" + value + "' cannot be found.", SoapException.ClientFaultCode);
 			return e;
