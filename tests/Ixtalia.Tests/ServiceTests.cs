@@ -29,7 +29,7 @@ namespace Ixtalia.Tests
             WebClient client = new WebClient();
             client.Headers[HttpRequestHeader.ContentType] = "text/xml";
             XmlDocument doc = new XmlDocument();
-            doc.LoadXml(Encoding.UTF8.GetString(client.UploadData(Url + "/" + method, Encoding.ASCII.GetBytes(body))));
+            doc.LoadXml(Encoding.UTF8.GetString(client.UploadData(Url + "/" + method, Encoding.UTF8.GetBytes(body))));
             return doc;
         }
 
@@ -93,6 +93,10 @@ namespace Ixtalia.Tests
             Assert.AreEqual(2, values.Count);
             Assert.AreEqual("Oslo", values[0].Value);
             Assert.AreEqual("Bergen", values[1].Value);
+            // A dependency value beyond ASCII reaches the report server intact.
+            doc = Post("GetReportParameterValues", "<ParameterRequest><ReportGuid>" + RegionalSales +
+                "</ReportGuid><Parameter>City</Parameter><Dependencies><Region>Møre</Region></Dependencies></ParameterRequest>");
+            Assert.AreEqual("Ålesund", doc.SelectSingleNode("/ParameterValues/ValidValue/@Value").Value);
         }
 
         [Test]

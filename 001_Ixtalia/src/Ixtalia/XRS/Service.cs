@@ -134,7 +134,7 @@ namespace Ixtalia.XRS
 			postData = HttpContext.Current.Request.BinaryRead(contLength); // get the posted data
 
 			// Convert to String
-			ASCIIEncoding enc = new ASCIIEncoding();
+			UTF8Encoding enc = new UTF8Encoding();
 			String reqBody = enc.GetString(postData); 
 
 			// Load into XML Doc
@@ -321,7 +321,7 @@ namespace Ixtalia.XRS
 			postData = HttpContext.Current.Request.BinaryRead(contLength); // get the posted data
 
 			// Convert to String
-			ASCIIEncoding enc = new ASCIIEncoding();
+			UTF8Encoding enc = new UTF8Encoding();
 			String reqBody = enc.GetString(postData); 
 
 			// Load into XML Doc
@@ -372,7 +372,7 @@ namespace Ixtalia.XRS
 				string rangeName = "";
 				node = xmlReportData.SelectSingleNode("/ReportData/Advanced");
 				XmlNode rangeNode = node.SelectSingleNode("//Range");
-				BuildColumnsAdvanced(rangeNode,colhdrs,colpaths,rangeName);
+				BuildColumnsAdvanced(rangeNode,colhdrs,colpaths,ref rangeName);
 
 				//Call the Report Server
 				rs.Credentials = ValidateCredentials();
@@ -442,7 +442,7 @@ namespace Ixtalia.XRS
 			postData = HttpContext.Current.Request.BinaryRead(contLength); // get the posted data
 
 			// Convert to String
-			ASCIIEncoding enc = new ASCIIEncoding();
+			UTF8Encoding enc = new UTF8Encoding();
 			String reqBody = enc.GetString(postData); 
 
 			// Load into XML Doc
@@ -584,7 +584,7 @@ namespace Ixtalia.XRS
 			postData = HttpContext.Current.Request.BinaryRead(contLength); // get the posted data
 
 			// Convert to String
-			ASCIIEncoding enc = new ASCIIEncoding();
+			UTF8Encoding enc = new UTF8Encoding();
 			String reqBody = enc.GetString(postData); 
 
 			// Load into XML Doc
@@ -694,7 +694,7 @@ namespace Ixtalia.XRS
 			//Create the XML range header
 			XmlNode rangenode = newDoc.CreateNode(XmlNodeType.Element,"range","");
 			att = newDoc.CreateAttribute("name");
-			att.Value = "Default";
+			att.Value = rangeName;
 			rangenode.Attributes.Append(att);
 			
 			//Create empty cols collection for processing
@@ -942,7 +942,7 @@ namespace Ixtalia.XRS
 		}
 
 
-		private void BuildColumnsAdvanced(XmlNode rangeNode, StringCollection colhdrs, StringCollection colpaths, string rangeName)
+		private void BuildColumnsAdvanced(XmlNode rangeNode, StringCollection colhdrs, StringCollection colpaths, ref string rangeName)
 		{
 			rangeName = rangeNode.Attributes.Item(0).Value;
 			foreach (XmlNode selCol in rangeNode.ChildNodes)
