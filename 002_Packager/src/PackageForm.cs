@@ -481,7 +481,9 @@ namespace Packager
                 // project folder.
                 if (!String.IsNullOrEmpty(Package.relativePathDir))
                     Environment.CurrentDirectory = Package.relativePathDir;
-                thisPackage.generateXLX(Path.Combine(thisPackage.outputFolderName, thisPackage.packageFileName));
+                if (!thisPackage.generateXLX(Path.Combine(thisPackage.outputFolderName, thisPackage.packageFileName)))
+                    MessageBox.Show("Could not write the package " + dialog.FileName + ".",
+                        "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 		}
 

@@ -161,15 +161,16 @@ namespace Packager
                     // Empty files are rejected before decoding, which would otherwise throw.
                     if (file.Length != 0)
                     {
-                        Image icon = new Bitmap(text);
-
-                        if (icon.Height != 48 || icon.Width != 48
-                            || Image.GetPixelFormatSize(icon.PixelFormat) != 24)
+                        using (Image icon = new Bitmap(text))
                         {
-                            return false;
-                        }
+                            if (icon.Height != 48 || icon.Width != 48
+                                || Image.GetPixelFormatSize(icon.PixelFormat) != 24)
+                            {
+                                return false;
+                            }
 
-                        return true;
+                            return true;
+                        }
                     }
                     else
                     {
@@ -200,15 +201,16 @@ namespace Packager
                     FileInfo file = new FileInfo(text);
                     if (file.Length != 0)
                     {
-                        Image icon = Image.FromFile(text);
-
-                        if (icon.Height != 16 || icon.Width != 16
-                            || Image.GetPixelFormatSize(icon.PixelFormat) != 24)
+                        using (Image icon = Image.FromFile(text))
                         {
-                            return false;
-                        }
+                            if (icon.Height != 16 || icon.Width != 16
+                                || Image.GetPixelFormatSize(icon.PixelFormat) != 24)
+                            {
+                                return false;
+                            }
 
-                        return true;
+                            return true;
+                        }
                     }
                     else
                     {
@@ -240,15 +242,16 @@ namespace Packager
                     FileInfo file = new FileInfo(text);
                     if (file.Length != 0)
                     {
-                        Image icon = new Bitmap(text);
-
-                        if (icon.Height != 32 || icon.Width != 32
-                            || Image.GetPixelFormatSize(icon.PixelFormat) != 24)
+                        using (Image icon = new Bitmap(text))
                         {
-                            return false;
-                        }
+                            if (icon.Height != 32 || icon.Width != 32
+                                || Image.GetPixelFormatSize(icon.PixelFormat) != 24)
+                            {
+                                return false;
+                            }
 
-                        return true;
+                            return true;
+                        }
                     }
                     else
                     {
@@ -268,14 +271,14 @@ namespace Packager
         }
 
         /// <summary>
-        /// Only these three entities are decoded. Because "&amp;amp;" goes first, "&amp;amp;lt;"
-        /// becomes "&amp;lt;" and then "&lt;".
+        /// Only these three entities are decoded. Because "&amp;amp;" goes last, "&amp;amp;lt;"
+        /// becomes "&amp;lt;" and no further.
         /// </summary>
         public static string convert(string text)
         {
-            string temp = text.Replace("&amp;", "&");
-            temp = temp.Replace("&lt;", "<");
+            string temp = text.Replace("&lt;", "<");
             temp = temp.Replace("&gt;", ">");
+            temp = temp.Replace("&amp;", "&");
 
             return temp;
         }
@@ -378,8 +381,8 @@ namespace Packager
             manifest.WriteStartDocument();
             // Element names and nesting follow the manifest schema; the reader expects this order.
             manifest.WriteStartElement("xcelsiusAddOn");
-            manifest.WriteAttributeString("xsi", "xmlns", "http://www.w3.org/2001/XMLSchema-instance");
-            manifest.WriteAttributeString("noNamespaceSchemaLocation", "xsi", "addOn.xsd");
+            manifest.WriteAttributeString("xmlns", "xsi", null, "http://www.w3.org/2001/XMLSchema-instance");
+            manifest.WriteAttributeString("xsi", "noNamespaceSchemaLocation", null, "addOn.xsd");
             manifest.WriteStartElement("guid");
             manifest.WriteString(guid);
             manifest.WriteEndElement();
@@ -733,7 +736,7 @@ namespace Packager
         /// Builds the package in two passes: first the archive holds only the content files, their
         /// CRCs are summed, then it is rewritten with a ".crc" entry plus the same files. Both
         /// passes must add the same file set, or the stored sum no longer matches the final
-        /// contents.
+        /// contents. Returns false if the archive could not be opened or a file not added.
         /// </summary>
         public bool generateXLX(string filename)
         {
@@ -747,44 +750,44 @@ namespace Packager
             //first zip the package without manifest
             //then compute crc
             //then zip again including the new manifest
-            Util.OpenArchive(filename, 2);
+            bool added = Util.OpenArchive(filename, 2);
 
             if(File.Exists(manifestFile))   //we know it exists because we just wrote it
-                Util.AddFile(manifestFile, "manifest.xml");
+                added &= Util.AddFile(manifestFile, "manifest.xml");
             
             if(File.Exists(licenseFile)) //which might not exist if user did not specify a license
-                Util.AddFile(licenseFile, "license.txt");
+                added &= Util.AddFile(licenseFile, "license.txt");
             
             // Missing files are skipped silently. Entry names are the bare file names, so two
             // inputs with the same name from different folders share one entry name.
             foreach(Component comp in compList)
             {
                 if(File.Exists(comp.compSWFPath))
-                    Util.AddFile(comp.compSWFPath, comp.compSWFName);
+                    added &= Util.AddFile(comp.compSWFPath, comp.compSWFName);
                 if(File.Exists(comp.largeIconPath))
-                    Util.AddFile(comp.largeIconPath, comp.largeIconName);
+                    added &= Util.AddFile(comp.largeIconPath, comp.largeIconName);
                 if(File.Exists(comp.smallIconPath))
-                    Util.AddFile(comp.smallIconPath, comp.smallIconName);
+                    added &= Util.AddFile(comp.smallIconPath, comp.smallIconName);
                 if(File.Exists(comp.psSWFPath))
-                    Util.AddFile(comp.psSWFPath, comp.psSWFName);
+                    added &= Util.AddFile(comp.psSWFPath, comp.psSWFName);
             }
 
             foreach(Connection conn in connList)
             {
                 if(File.Exists(conn.connSWFPath))
-                    Util.AddFile(conn.connSWFPath, conn.connSWFName);
+                    added &= Util.AddFile(conn.connSWFPath, conn.connSWFName);
                 if(File.Exists(conn.largeIconPath))
-                    Util.AddFile(conn.largeIconPath, conn.largeIconName);
+                    added &= Util.AddFile(conn.largeIconPath, conn.largeIconName);
                 if(File.Exists(conn.smallIconPath))
-                    Util.AddFile(conn.smallIconPath, conn.smallIconName);
+                    added &= Util.AddFile(conn.smallIconPath, conn.smallIconName);
                 if(File.Exists(conn.psSWFPath))
-                    Util.AddFile(conn.psSWFPath, conn.psSWFName);
+                    added &= Util.AddFile(conn.psSWFPath, conn.psSWFName);
             }
 
             foreach(Function func in funcList)
             {
                 if(File.Exists(func.funcSWFPath))
-                    Util.AddFile(func.funcSWFPath, func.funcSWFName);
+                    added &= Util.AddFile(func.funcSWFPath, func.funcSWFName);
             }
             
             // Each CloseArchive passes the same mode value its OpenArchive used: 2 before AddFile
@@ -792,7 +795,7 @@ namespace Packager
             Util.CloseArchive(2);
 
             //compute CRC from within the zipped package
-            Util.OpenArchive(filename, 1);
+            added &= Util.OpenArchive(filename, 1);
 
             //crc computed for total of all files in package
             int done = Util.GoToFirstFile();
@@ -834,58 +837,59 @@ namespace Packager
                         bw.Close();
                         fs.Close();
 
-                        Util.OpenArchive(filename, 2);
+                        added &= Util.OpenArchive(filename, 2);
 
                         // The checksum entry is added here but was not in the first-pass archive,
                         // so its own CRC never enters the sum it holds.
-                        Util.AddFile(crcFilename, ".crc");
+                        added &= Util.AddFile(crcFilename, ".crc");
 
                         if(File.Exists(manifestFile))
                         {
-                            Util.AddFile(manifestFile, "manifest.xml");
+                            added &= Util.AddFile(manifestFile, "manifest.xml");
                             // The temp manifest is removed only after its second copy is added;
                             // the first pass still needs it.
                             File.Delete(manifestFile);
                         }
                         if(File.Exists(licenseFile)) //which might not exist if user did not specify a license
-                            Util.AddFile(licenseFile, "license.txt");
+                            added &= Util.AddFile(licenseFile, "license.txt");
             
                         foreach(Component comp in compList)
                         {
                             if(File.Exists(comp.compSWFPath))
-                                Util.AddFile(comp.compSWFPath, comp.compSWFName);
+                                added &= Util.AddFile(comp.compSWFPath, comp.compSWFName);
                             if(File.Exists(comp.largeIconPath))
-                                Util.AddFile(comp.largeIconPath, comp.largeIconName);
+                                added &= Util.AddFile(comp.largeIconPath, comp.largeIconName);
                             if(File.Exists(comp.smallIconPath))
-                                Util.AddFile(comp.smallIconPath, comp.smallIconName);
+                                added &= Util.AddFile(comp.smallIconPath, comp.smallIconName);
                             if(File.Exists(comp.psSWFPath))
-                                Util.AddFile(comp.psSWFPath, comp.psSWFName);
+                                added &= Util.AddFile(comp.psSWFPath, comp.psSWFName);
                         }
 
                         foreach(Connection conn in connList)
                         {
                             if(File.Exists(conn.connSWFPath))
-                                Util.AddFile(conn.connSWFPath, conn.connSWFName);
+                                added &= Util.AddFile(conn.connSWFPath, conn.connSWFName);
                             if(File.Exists(conn.largeIconPath))
-                                Util.AddFile(conn.largeIconPath, conn.largeIconName);
+                                added &= Util.AddFile(conn.largeIconPath, conn.largeIconName);
                             if(File.Exists(conn.smallIconPath))
-                                Util.AddFile(conn.smallIconPath, conn.smallIconName);
+                                added &= Util.AddFile(conn.smallIconPath, conn.smallIconName);
                             if(File.Exists(conn.psSWFPath))
-                                Util.AddFile(conn.psSWFPath, conn.psSWFName);
+                                added &= Util.AddFile(conn.psSWFPath, conn.psSWFName);
                         }
 
                         foreach(Function func in funcList)
                         {
                             if(File.Exists(func.funcSWFPath))
-                                Util.AddFile(func.funcSWFPath, func.funcSWFName);
+                                added &= Util.AddFile(func.funcSWFPath, func.funcSWFName);
                         }
 
                         Util.CloseArchive(2);
                     }
                 }
+                File.Delete(crcFilename);
             }
 
-            return true;
+            return added;
         }
 
     }

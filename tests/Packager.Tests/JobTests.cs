@@ -345,7 +345,7 @@ namespace Packager.Tests
             Package package = MakePackage(false);
             Assert.IsTrue(package.isValidPackage());
             string xlx = F("gauges.xlx");
-            package.generateXLX(xlx);
+            Assert.IsTrue(package.generateXLX(xlx));
 
             byte[] firstCrc;
             using (ZipArchive zip = new ZipArchive(File.OpenRead(xlx)))
@@ -367,6 +367,7 @@ namespace Packager.Tests
 
                 XmlDocument manifest = new XmlDocument();
                 manifest.Load(zip.GetEntry("manifest.xml").Open());
+                Assert.AreEqual("addOn.xsd", manifest.DocumentElement.GetAttribute("noNamespaceSchemaLocation", "http://www.w3.org/2001/XMLSchema-instance"));
                 Assert.AreEqual("Gauge", manifest.SelectSingleNode("//component/className").InnerText);
                 Assert.AreEqual("ps.swf", manifest.SelectSingleNode("//component/propSheetSwf").InnerText);
                 Assert.AreEqual("Feed", manifest.SelectSingleNode("//connection/className").InnerText);
@@ -376,6 +377,10 @@ namespace Packager.Tests
             package.generateXLX(xlx);
             using (ZipArchive zip = new ZipArchive(File.OpenRead(xlx)))
                 CollectionAssert.AreEqual(firstCrc, Read(zip.GetEntry(".crc")));
+
+            // An archive that cannot be written is reported.
+            Directory.CreateDirectory(F("folder.xlx"));
+            Assert.IsFalse(package.generateXLX(F("folder.xlx")));
         }
     }
 }
