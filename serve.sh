@@ -18,7 +18,7 @@ stop() {
 start() {
 	stop
 	mkdir -p "$RUN" "$ROOT/stubs/ReportServer/bin"
-	cp "$ROOT/001_Ixtalia/bin/Ixtalia.XRS.dll" "$ROOT/stubs/ReportServer/bin/"
+	cp "$ROOT/Ixtalia.XRS/bin/Ixtalia.XRS.dll" "$ROOT/stubs/ReportServer/bin/"
 	cat > "$RUN/nginx.conf" <<CONF
 worker_processes 1;
 daemon on;
@@ -34,7 +34,7 @@ http {
 	scgi_temp_path $RUN/scgi;
 	server {
 		listen 127.0.0.1:$PORT;
-		root $ROOT/001_Ixtalia;
+		root $ROOT/Ixtalia.XRS;
 		location / {
 			fastcgi_pass 127.0.0.1:$FASTCGI;
 			include /etc/nginx/fastcgi_params;
@@ -44,7 +44,7 @@ http {
 	}
 }
 CONF
-	nohup fastcgi-mono-server4 "/applications=/:$ROOT/001_Ixtalia/,/ReportServer:$ROOT/stubs/ReportServer/" \
+	nohup fastcgi-mono-server4 "/applications=/:$ROOT/Ixtalia.XRS/,/ReportServer:$ROOT/stubs/ReportServer/" \
 		"/socket=tcp:127.0.0.1:$FASTCGI" > "$RUN/fastcgi.log" 2>&1 &
 	echo $! > "$RUN/fastcgi.pid"
 	nginx -c "$RUN/nginx.conf" -p "$RUN"

@@ -1,6 +1,6 @@
 /*
  * Replacement for Zip.dll, the native archive library that the Packager calls by DllImport
- * (Util in 002_Packager/src/PackagerMain.cs). Built as libZip.so on minizip, with only the six
+ * (Util in Packager/src/PackagerMain.cs). Built as libZip.so on minizip, with only the six
  * calls that Package.generateXLX makes. One archive is open at a time: mode 2 writes a new
  * archive, mode 1 reads one.
  */
