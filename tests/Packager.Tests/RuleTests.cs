@@ -7,8 +7,8 @@ using NUnit.Framework;
 namespace Packager.Tests
 {
     /// <summary>
-    /// The checks that the jobs rest on: the entry checks of CompForm and ConnForm, Util's icon
-    /// and path rules, and Package.isValidPackage.
+    /// The checks that the main window rests on: the entry checks of CompForm and ConnForm,
+    /// Util's icon and path rules, and Package.isValidPackage.
     /// </summary>
     [TestFixture, RequiresSTA]
     public class RuleTests : PackagerFixture

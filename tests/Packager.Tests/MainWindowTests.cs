@@ -109,10 +109,10 @@ namespace Packager.Tests
     }
 
     /// <summary>
-    /// One test a job (P1 to P7), through the main window and its dialogs as a user drives them.
+    /// One test for each task of the main window, through it and its dialogs as a user drives them.
     /// </summary>
     [TestFixture, RequiresSTA]
-    public class JobTests : PackagerFixture
+    public class MainWindowTests : PackagerFixture
     {
         static string[] Items(Control form, string listName)
         {
