@@ -767,10 +767,9 @@ namespace Packager
             // again keeps the red.
             if (!String.IsNullOrEmpty(connClassNameTextBox.Text))
             {
-                Color bgColor = connClassNameTextBox.BackColor;
                 // This only clears the error state set by this form, which always uses Color.Red.
                 // Any other background is left alone.
-                if (bgColor.Name == Color.Red.Name)
+                if (connClassNameTextBox.BackColor.Name == Color.Red.Name)
                 {
                     connClassNameTextBox.BackColor = SystemColors.Window;
                     // The tooltip is deactivated rather than emptied. The next error overwrites
@@ -784,8 +783,7 @@ namespace Packager
         {
             if (!String.IsNullOrEmpty(connDisplayNameTextBox.Text))
             {
-                Color bgColor = connDisplayNameTextBox.BackColor;
-                if (bgColor.Name == Color.Red.Name)
+                if (connDisplayNameTextBox.BackColor.Name == Color.Red.Name)
                 {
                     connDisplayNameTextBox.BackColor = SystemColors.Window;
                     connToolTip2.Active = false;
@@ -797,8 +795,7 @@ namespace Packager
         {
             if (!String.IsNullOrEmpty(connSWFTextBox.Text))
             {
-                Color bgColor = connSWFTextBox.BackColor;
-                if (bgColor.Name == Color.Red.Name)
+                if (connSWFTextBox.BackColor.Name == Color.Red.Name)
                 {
                     connSWFTextBox.BackColor = SystemColors.Window;
                     connToolTip3.Active = false;
@@ -810,8 +807,7 @@ namespace Packager
         {
             if (!String.IsNullOrEmpty(connPSSWFTextBox.Text))
             {
-                Color bgColor = connPSSWFTextBox.BackColor;
-                if (bgColor.Name == Color.Red.Name)
+                if (connPSSWFTextBox.BackColor.Name == Color.Red.Name)
                 {
                     connPSSWFTextBox.BackColor = SystemColors.Window;
                     connToolTip6.Active = false;
@@ -823,8 +819,7 @@ namespace Packager
         {
             // The icon fields are optional, so any edit clears the error state, even one that
             // leaves the box empty.
-            Color bgColor = connSmallIconTextBox.BackColor;
-            if (bgColor.Name == Color.Red.Name)
+            if (connSmallIconTextBox.BackColor.Name == Color.Red.Name)
             {
                 connSmallIconTextBox.BackColor = SystemColors.Window;
                 connToolTip5.Active = false;
@@ -833,8 +828,7 @@ namespace Packager
 
         private void connLargeIconTextBox_TextChanged(object sender, System.EventArgs e)
         {
-            Color bgColor = connLargeIconTextBox.BackColor;
-            if (bgColor.Name == Color.Red.Name)
+            if (connLargeIconTextBox.BackColor.Name == Color.Red.Name)
             {
                 connLargeIconTextBox.BackColor = SystemColors.Window;
                 connToolTip4.Active = false;

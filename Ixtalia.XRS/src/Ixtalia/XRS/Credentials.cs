@@ -24,15 +24,15 @@ namespace Ixtalia.XRS
 			XmlNodeList xnl = xd.GetElementsByTagName("name");
 			// First match wins; an absent tag leaves xn null, so the next line throws.
 			XmlNode xn = xnl.Item(0) ;
-			this.Name = xn.InnerText.ToString();
+			this.Name = xn.InnerText;
 	
 			xnl = xd.GetElementsByTagName("password");
 			xn = xnl.Item(0) ;
-			this.Password = xn.InnerText.ToString();
+			this.Password = xn.InnerText;
 	
 			xnl = xd.GetElementsByTagName("domain");
 			xn = xnl.Item(0) ;
-			this.Domain = xn.InnerText.ToString();
+			this.Domain = xn.InnerText;
 		}
 	
 	}

@@ -125,12 +125,11 @@ namespace Ixtalia.XRS
 		public XmlDocument GetReportParameterValues() 
 		{
 			XmlDocument retVal = new XmlDocument();
-			Microsoft.ReportingServices.CatalogManager rs = new Microsoft.ReportingServices.CatalogManager();
+			Microsoft.ReportingServices.CatalogManager cm = new Microsoft.ReportingServices.CatalogManager();
 
 			// Read HTTP POST binary data from request object
 			byte[] postData;
 			Int32 contLength = HttpContext.Current.Request.ContentLength;
-			postData = new Byte[contLength];
 			postData = HttpContext.Current.Request.BinaryRead(contLength); // get the posted data
 
 			// Convert to String
@@ -168,11 +167,11 @@ namespace Ixtalia.XRS
 					i++;
 				}
 
-				rs.Credentials = ValidateCredentials();
-				rs.Connect(ConfigurationSettings.AppSettings["ReportingServicesUrl"].ToString());
+				cm.Credentials = ValidateCredentials();
+				cm.Connect(ConfigurationSettings.AppSettings["ReportingServicesUrl"].ToString());
 
 				// get a list of the valid values for the paramters
-				ValidValue[] values = rs.GetReportParameterValues(ReportPath,param,depends);
+				ValidValue[] values = cm.GetReportParameterValues(ReportPath,param,depends);
 
 				// create our element
 				XmlNode valueNode = retVal.CreateElement("","ParameterValues","");
@@ -203,7 +202,7 @@ namespace Ixtalia.XRS
 			}
 			finally
 			{
-				rs = null;
+				cm = null;
 			}
 
 			// Recreate the top node as it is missing
@@ -317,7 +316,6 @@ namespace Ixtalia.XRS
 			byte[] postData;
 			Int32 contLength = HttpContext.Current.Request.ContentLength;
 
-			postData = new Byte[contLength];
 			postData = HttpContext.Current.Request.BinaryRead(contLength); // get the posted data
 
 			// Convert to String
@@ -438,7 +436,6 @@ namespace Ixtalia.XRS
 			byte[] postData;
 			Int32 contLength = HttpContext.Current.Request.ContentLength;
 
-			postData = new Byte[contLength];
 			postData = HttpContext.Current.Request.BinaryRead(contLength); // get the posted data
 
 			// Convert to String
@@ -580,7 +577,6 @@ namespace Ixtalia.XRS
 			byte[] postData;
 			Int32 contLength = HttpContext.Current.Request.ContentLength;
 
-			postData = new Byte[contLength];
 			postData = HttpContext.Current.Request.BinaryRead(contLength); // get the posted data
 
 			// Convert to String
@@ -895,7 +891,7 @@ namespace Ixtalia.XRS
 		{
 			int i;
 			int count = 0;
-			string newPath, testAtt,testCol,prevCol;
+			string newPath, testAtt,prevCol;
 
 			newPath = curPath + "/" + curNode.Name;
 
@@ -1045,7 +1041,7 @@ namespace Ixtalia.XRS
 			RootEl.AppendChild(Errel);
 
 			Errel = ErrDoc.CreateElement("","StackTrace","");
-			Errel.InnerText = ex.StackTrace.ToString();
+			Errel.InnerText = ex.StackTrace;
 			RootEl.AppendChild(Errel);
 
 			return ErrDoc;
@@ -1057,7 +1053,7 @@ namespace Ixtalia.XRS
 		/// <param name="ex">Exception Object to handle</param>
 		private void HandleException(Exception ex)
 		{
-			throw(new Exception(ex.Message + ":" + ex.StackTrace.ToString()));
+			throw(new Exception(ex.Message + ":" + ex.StackTrace));
 		}
 
 		//Returns the path to Reporting Services
